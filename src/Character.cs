@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class Character : MonoBehaviour
+{
+    /// <summary>
+    /// Read in the field initializer, so the CharacterSelect instance must already exist when this
+    /// component is created.
+    /// </summary>
+    int chosenSprite = CharacterSelect.Instance.getChoice();
+    public Sprite sprite2;
+    public Sprite sprite3;
+    public Sprite sprite4;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        Debug.Log("chosenSprite: " + chosenSprite);
+        // Any choice other than 2, 3 or 4 keeps the sprite set on the renderer, which is character
+        // 1's look.
+        if (chosenSprite == 2){
+            GetComponent<SpriteRenderer>().sprite = sprite2;
+        }
+        else if (chosenSprite == 3){
+            GetComponent<SpriteRenderer>().sprite = sprite3;
+        }
+        else if (chosenSprite == 4){
+            GetComponent<SpriteRenderer>().sprite = sprite4;
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
