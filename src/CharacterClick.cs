@@ -15,6 +15,8 @@ public class CharacterClick : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // The scene's own CharacterSelect destroys itself when one is kept from an earlier visit.
+        characterSelectComponent = CharacterSelect.Instance;
         // Each lambda captures a fixed literal, so the buttons pass 1 to 4 to OnChoose.
         character1.onClick.AddListener(() => OnChoose(1));
         character2.onClick.AddListener(() => OnChoose(2));

@@ -27,8 +27,8 @@ public class Currency : MonoBehaviour {
         // second.
         currency += (currencyMultiplier*currencyPerSecond * Time.deltaTime);
 		
-		// Shows the integer sum of currency and multiplier, then the XP on a second line.
-		GetComponent<Text>().text = ((int) currency + (int) currencyMultiplier) + "\nX" + xp;
+		// Shows the integer currency, then the XP on a second line.
+		GetComponent<Text>().text = ((int) currency) + "\nX" + xp;
 	}
 
 	/// <summary>

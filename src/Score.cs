@@ -71,14 +71,16 @@ public class Score : MonoBehaviour {
 		double left_over=score;
 		
 		List<int> parts=new List<int>();
+		AddPart(ref left_over, seconds_in_a_epoch, parts);
 		AddPart(ref left_over, seconds_in_a_millennia, parts);
 		AddPart(ref left_over, seconds_in_a_century, parts);
 		AddPart(ref left_over, seconds_in_a_year, parts);
 		AddPart(ref left_over, seconds_in_a_month, parts);
+		AddPart(ref left_over, seconds_in_a_week, parts);
 		AddPart(ref left_over, seconds_in_a_day, parts);
 		AddPart(ref left_over, seconds_in_an_hour, parts);
 		AddPart(ref left_over, seconds_in_a_minute, parts);
-		// Adds the seconds part last, which keeps parts non-empty once score reaches at least 1.
+		// Adds the seconds part last, which keeps parts non-empty.
 		AddPart(ref left_over, 1, parts);
 
 		return parts[0];
@@ -86,8 +88,8 @@ public class Score : MonoBehaviour {
 
 	private double AddPart(ref double left_over, double num_of_seconds, List<int> parts){
 		// Compares the total score, not the remainder, so a unit is added once it is exceeded even
-		// if its part is 0. Below 1 second, only the 1-second step adds a part.
-		if(score>num_of_seconds || (score<1 && num_of_seconds<1.1)){
+		// if its part is 0. Up to 1 second, only the 1-second step adds a part.
+		if(score>num_of_seconds || (score<=1 && num_of_seconds<1.1)){
 			int part=(int)(left_over/num_of_seconds);
 			left_over-=(part*num_of_seconds);
 			parts.Add(part);

@@ -49,6 +49,13 @@ public class PlayTests
     }
 
     [Fact]
+    public void ACharacterChosenOnALaterVisitIsShown()
+    {
+        string shown = Play("click StartButton", "click Character2", "click Awaken", "click StartButton", "click Character4")[5];
+        Assert.Contains("Character sprite=character4", shown);
+    }
+
+    [Fact]
     public void ScoreCountsGameTimeAsACountAndAUnit()
     {
         string[] shown = Play("click StartButton", "click Character1", "wait 1", "wait 60");
@@ -60,6 +67,7 @@ public class PlayTests
     public void CurrencyGrowsByMultiplierTimesRate()
     {
         string shown = Play("click StartButton", "click Character1", "wait 1")[3];
+        Assert.Contains("Currency text=\"10\\nX0\"", shown);
         Assert.Contains("Multiplier text=\"X1\"", shown);
     }
 
@@ -86,7 +94,7 @@ public class PlayTests
     {
         string[] shown = Play("click StartButton", "click Character1", "wait 5", "click MenuButton", "wait 1", "click Lamp", "wait 5");
         Assert.Contains("Score text=\"7\"\nScoreXP fill=0.17\n", shown[6]);
-        Assert.Contains("\\nX5\"\nCurrencyXP fill=0.17\nMultiplier text=\"X2\"", shown[6]);
+        Assert.Contains("Currency text=\"40\\nX5\"\nCurrencyXP fill=0.17\nMultiplier text=\"X2\"", shown[6]);
         Assert.Contains("Room sprite=room1", shown[6]);
         Assert.DoesNotContain("Lamp", shown[6]);
         Assert.Contains("Shop position=(759, 0, 0)", shown[7]);

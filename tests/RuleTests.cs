@@ -29,6 +29,17 @@ public class RuleTests
     }
 
     [Fact]
+    public void GetScoreCountsInTheUnitThatGetUnitNames()
+    {
+        Score score = Program.Make<Score>("Score");
+        foreach ((double seconds, string shown) in new[] { (0.5, "0 SECONDS"), (1, "1 SECONDS"), (60, "60 SECONDS"), (7300, "2 HOURS"), (700000, "1 WEEKS"), (4e15, "1 EPOCHS") })
+        {
+            score.score = seconds;
+            Assert.Equal(shown, score.GetScore() + " " + score.GetUnit());
+        }
+    }
+
+    [Fact]
     public void RefreshUpgradeListShowsTheNextAffordableUpgradeOfEachPath()
     {
         Shop shop = Program.Make<Shop>("Shop");
