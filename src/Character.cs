@@ -3,10 +3,10 @@ using UnityEngine;
 public class Character : MonoBehaviour
 {
     /// <summary>
-    /// Read in the field initializer, so the CharacterSelect instance must already exist when this
-    /// component is created.
+    /// Read in the field initializer; with no CharacterSelect instance yet, as when the main scene
+    /// is played on its own, 0 keeps character 1's look.
     /// </summary>
-    int chosenSprite = CharacterSelect.Instance.getChoice();
+    int chosenSprite = CharacterSelect.Instance != null ? CharacterSelect.Instance.getChoice() : 0;
     public Sprite sprite2;
     public Sprite sprite3;
     public Sprite sprite4;

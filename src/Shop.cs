@@ -78,8 +78,8 @@ public class Shop : MonoBehaviour
         }
         else
         {
-            // Slide the panel out of view
-            for (int i = -maxOffset; i <= 0; i += increment)
+            // Slide the panel out of view, back through the in-slide's steps to startOffset
+            for (int i = -maxOffset / increment * increment; i <= 0; i += increment)
             {
                 menuOffset = i + startOffset;
                 yield return new WaitForSeconds(0.01f);

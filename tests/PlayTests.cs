@@ -76,7 +76,7 @@ public class PlayTests
     {
         string[] shown = Play("click StartButton", "click Character1", "click MenuButton", "wait 1", "click MenuButton", "wait 1");
         Assert.Contains("Shop position=(296, 0, 0)", shown[4]);
-        Assert.Contains("Shop position=(759, 0, 0)", shown[6]);
+        Assert.Contains("Shop position=(800, 0, 0)", shown[6]);
     }
 
     [Fact]
@@ -97,7 +97,7 @@ public class PlayTests
         Assert.Contains("Currency text=\"40\\nX5\"\nCurrencyXP fill=0.17\nMultiplier text=\"X2\"", shown[6]);
         Assert.Contains("Room sprite=room1", shown[6]);
         Assert.DoesNotContain("Lamp", shown[6]);
-        Assert.Contains("Shop position=(759, 0, 0)", shown[7]);
+        Assert.Contains("Shop position=(800, 0, 0)", shown[7]);
         Assert.Contains("ScoreUnit text=\"MINUTES\"", shown[7]);
         Assert.Contains("Title text=\"Rug\"", shown[7]);
     }
