@@ -28,7 +28,7 @@ public class Currency : MonoBehaviour {
         currency += (currencyMultiplier*currencyPerSecond * Time.deltaTime);
 		
 		// Shows the integer currency, then the XP on a second line.
-		GetComponent<Text>().text = ((int) currency) + "\nX" + xp;
+		GetComponent<Text>().text = (int) currency + "\nX" + xp;
 	}
 
 	/// <summary>
@@ -37,7 +37,7 @@ public class Currency : MonoBehaviour {
 	public void AddXP(int xp){
 		this.xp += xp;
 		if(multiplierLevels.Count>0){
-			xpbar.fillAmount = (float) this.xp/(float) multiplierLevels[0].xpNeeded;
+			xpbar.fillAmount = (float) this.xp/multiplierLevels[0].xpNeeded;
 		}else{
 			xpbar.fillAmount = 1f;
 		}
@@ -51,7 +51,7 @@ public class Currency : MonoBehaviour {
 				currencyMultiplier = level.multiplier;
 				multiplierLevels.RemoveAt(0);
 				if(multiplierLevels.Count>0){
-					xpbar.fillAmount = (float) this.xp/(float) multiplierLevels[0].xpNeeded;
+					xpbar.fillAmount = (float) this.xp/multiplierLevels[0].xpNeeded;
 				}else{
 					xpbar.fillAmount = 1f;
 				}

@@ -101,7 +101,7 @@ public class Score : MonoBehaviour {
 	public void AddXP(int xp){
 		this.xp += xp;
 		if(multiplierLevels.Count>0){
-			xpbar.fillAmount = (float) this.xp/(float) multiplierLevels[0].xpNeeded;
+			xpbar.fillAmount = (float) this.xp/multiplierLevels[0].xpNeeded;
 		}else{
 			xpbar.fillAmount = 1f;
 		}
@@ -114,7 +114,7 @@ public class Score : MonoBehaviour {
 				score_per_second = level.multiplier;
 				multiplierLevels.RemoveAt(0);
 				if(multiplierLevels.Count>0){
-					xpbar.fillAmount = (float) this.xp/(float) multiplierLevels[0].xpNeeded;
+					xpbar.fillAmount = (float) this.xp/multiplierLevels[0].xpNeeded;
 				}else{
 					xpbar.fillAmount = 1f;
 				}
